@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class UiAnimatedCard : AnimatedCard
+{
+    [SerializeField]
+    RectTransform _transform;
+
+    /// <summary>
+    /// Sets the anchored position directly.
+    /// </summary>
+    public void Align(Vector2 x)
+    {
+        _transform.anchoredPosition = x;
+    }
+}
