@@ -1,4 +1,3 @@
-using app.soap.rx;
 using System.Collections.Generic;
 using System.Collections;
 

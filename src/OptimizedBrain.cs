@@ -9,7 +9,7 @@ public class OptimizedBrain : TimedBrain
     FightController _fight;
 
     /// <summary>
-    /// Non-heal cards are capped at the health this fighter is missing, e.g. 10 of 30 missing caps
+    /// Heal cards are capped at the health this fighter is missing, e.g. 10 of 30 missing caps
     /// a value of 15 at 10.
     /// </summary>
     public override Card ChooseCard(List<Card> hand)
@@ -20,7 +20,7 @@ public class OptimizedBrain : TimedBrain
 
     public int MaxedValue(Card c, int max)
     {
-        if (c.Type != CardType.Heal)
+        if (c.Type == CardType.DEFENSE)
         {
             return Mathf.Min(c.Value, max);
         }

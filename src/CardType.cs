@@ -1,0 +1,5 @@
+public enum CardType
+{
+    OFFENSE = 0,
+    DEFENSE = 1
+}

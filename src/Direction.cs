@@ -1,0 +1,6 @@
+public enum Direction
+{
+    LEFT = -1,
+    CENTER = 0,
+    RIGHT = 1
+}

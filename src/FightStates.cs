@@ -1,0 +1,6 @@
+public enum FightStates
+{
+    IDLE,
+    PLAYER_TURN,
+    ENEMY_TURN
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public interface IBrain
+{
+    Card ChooseCard(List<Card> hand);
+}

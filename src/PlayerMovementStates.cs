@@ -1,0 +1,6 @@
+public enum PlayerMovementStates
+{
+    IDLE,
+    RUNNING,
+    FIGHTING
+}

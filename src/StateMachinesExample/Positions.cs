@@ -1,0 +1,9 @@
+namespace StateMachinesExample
+{
+    public enum Positions
+    {
+        STANDING,
+        CROUCH,
+        COVER
+    }
+}

@@ -1,0 +1,9 @@
+namespace StateMachinesExample
+{
+    public class StandingState : PlayerState<Positions>
+    {
+        public StandingState(SamplePlayerController p, string paramName) : base(p, paramName, Positions.STANDING)
+        {
+        }
+    }
+}

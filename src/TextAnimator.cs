@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class TextAnimator : SimpleAnimator
+{
+    [SerializeField]
+    Text _text;
+
+    #region Properties
+    public Text Text { get => _text; }
+    #endregion
+}
