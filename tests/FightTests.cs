@@ -21,6 +21,9 @@ public class FightTests : GameTest
         Assert.Equal(1, _scene.Ui.EnemyLifeBar.transform.GetChild(2).childCount);
         Assert.Equal(4, Program.Hand(_scene).Length);
         Assert.False(Player.CanPlayCard);
+        Program.Drag(_scene, 0, true);
+        Assert.True(_scene.Ui.BadAction.IsPlaying);
+        Assert.Equal("8", _scene.EnemyBar.text);
 
         int enemyDiscard = enemy.Deck.Discard.Count;
         Program.Wait(0.4f);
