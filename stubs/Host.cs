@@ -77,7 +77,7 @@ namespace UnityEngine
             }
         }
 
-        internal static bool Send(object target, string message, params object[] args)
+        internal static void Send(object target, string message, params object[] args)
         {
             Type type = target.GetType();
             if (!_methods.TryGetValue((type, message), out MethodInfo method))
@@ -97,7 +97,6 @@ namespace UnityEngine
             {
                 System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
             }
-            return method != null;
         }
 
         static IEnumerable<MonoBehaviour> Scripts => LiveObjects.Where(g => g.activeInHierarchy)
