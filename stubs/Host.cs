@@ -20,7 +20,7 @@ namespace UnityEngine
         /// <summary>While set, new game objects are prefabs or scene parts that are not woken yet.</summary>
         public static bool BuildingAssets { get; set; }
 
-        internal static IEnumerable<GameObject> LiveObjects => _live.Where(g => !g._destroyed).ToList();
+        internal static IEnumerable<GameObject> ActiveObjects => _live.Where(g => !g._destroyed && g.activeInHierarchy).ToList();
 
         /// <summary>Clears the scene and the clock, as a new launch would.</summary>
         public static void Reset()
@@ -99,7 +99,7 @@ namespace UnityEngine
             }
         }
 
-        static IEnumerable<MonoBehaviour> Scripts => LiveObjects.Where(g => g.activeInHierarchy)
+        static IEnumerable<MonoBehaviour> Scripts => ActiveObjects
             .SelectMany(g => g._components.ToList()).OfType<MonoBehaviour>().Where(m => m.enabled);
 
         /// <summary>Runs one frame of the given length in seconds, scaled by Time.timeScale.</summary>
@@ -209,7 +209,7 @@ namespace UnityEngine
         /// <summary>Sends OnTriggerEnter to the scripts of both objects when two boxes start to overlap.</summary>
         static void Contacts()
         {
-            var boxes = LiveObjects.Where(g => g.activeInHierarchy).SelectMany(g => g._components.OfType<BoxCollider>())
+            var boxes = ActiveObjects.SelectMany(g => g._components.OfType<BoxCollider>())
                 .Where(b => b.enabled).Select(b => (collider: b, bounds: b.WorldBounds())).ToList();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < boxes.Count; i++)

@@ -32,7 +32,7 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t = 0f) => Host.ScheduleDestroy(obj, Time.time + t);
 
         public static T FindObjectOfType<T>() where T : Object =>
-            Host.LiveObjects.Where(g => g.activeInHierarchy).SelectMany(g => g._components).OfType<T>().FirstOrDefault();
+            Host.ActiveObjects.SelectMany(g => g._components).OfType<T>().FirstOrDefault();
     }
 
     public sealed class GameObject : Object
