@@ -52,11 +52,22 @@ public class RunTests : GameTest
     [Fact]
     public void EqualCardsPickedUpMergeInTheEvolvingDeck()
     {
+        int deckCount = PlayerFighter.Deck.Count;
+        int power = PlayerFighter.Deck.CalculatePower();
         Player.AddCard(new Card(CardType.OFFENSE, 8), false);
         Player.AddCard(new Card(CardType.OFFENSE, 8), true);
 
-        Assert.Single(PlayerFighter.Deck.Discard, new Card(CardType.OFFENSE, 8));
+        Assert.DoesNotContain(new Card(CardType.OFFENSE, 8), PlayerFighter.Deck.Discard);
         Assert.Contains(new Card(CardType.OFFENSE, 16), PlayerFighter.Deck.Discard);
         Assert.Equal(15, _scene.GameManager.Score.CurrentScore);
+
+        Player.AddCard(new Card(CardType.OFFENSE, 8), false);
+        Player.AddCard(new Card(CardType.OFFENSE, 8), false);
+        Assert.Equal(deckCount + 1, PlayerFighter.Deck.Count);
+        Assert.Contains(new Card(CardType.OFFENSE, 32), PlayerFighter.Deck.Discard);
+        Assert.Equal(power + 32, PlayerFighter.Deck.CalculatePower());
+
+        PlayerFighter.Deck.Discard.Add(new Card(CardType.OFFENSE, 32));
+        Assert.Equal(power + 64, PlayerFighter.Deck.CalculatePower());
     }
 }

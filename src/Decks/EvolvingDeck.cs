@@ -7,8 +7,8 @@ namespace Decks
 {
     /// <summary>
     /// Counts equal cards. When a count would reach the merge threshold, one card worth threshold
-    /// times the value is put into the discard pile, and earlier copies are taken out of the
-    /// discard and draw piles.
+    /// times the value is put into the discard pile, and the counted card and its earlier copies
+    /// are taken out of the discard and draw piles.
     /// </summary>
     public class EvolvingDeck : StaticDeck
     {
@@ -55,18 +55,20 @@ namespace Decks
                     Card newCard = new Card(c.Type, c.Value * _nbOfCardBeforeMerging);
 
                     // The merged card is counted too, so enough merges can cascade into a higher
-                    // tier.
-                    AddCardToDico(newCard);
+                    // tier. Like a picked card, it is in the discard pile when counted, so a
+                    // cascade takes it out again.
                     Discard.Add(newCard);
+                    AddCardToDico(newCard);
 
                     _evolvedDeck[c] = -10;
                     // Dropping the key restarts the count for this card at zero.
                     _evolvedDeck.Remove(c);
 
                     int removedCard = 0;
+                    // The counted card is already in a pile, so it goes with its earlier copies.
                     // Copies are matched with Equals. The index steps back after a removal so the
                     // shifted element is still checked.
-                    for (int i = 0; i < Discard.Count && removedCard < nbOfExistingCard; ++i)
+                    for (int i = 0; i < Discard.Count && removedCard <= nbOfExistingCard; ++i)
                     {
                         Card aCard = Discard[i];
                         if (aCard.Equals(c))
@@ -77,12 +79,12 @@ namespace Decks
                             removedCard++;
                         }
                     }
-                    if (removedCard < nbOfExistingCard)
+                    if (removedCard <= nbOfExistingCard)
                     {
                         // A Queue cannot drop items from the middle, so it is copied, filtered and
                         // rebuilt in the same order.
                         var list = new List<Card>(CardsToDraw);
-                        for (int i = 0; i < list.Count && removedCard < nbOfExistingCard; ++i)
+                        for (int i = 0; i < list.Count && removedCard <= nbOfExistingCard; ++i)
                         {
                             Card aCard = list[i];
                             if (aCard.Equals(c))

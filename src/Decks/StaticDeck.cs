@@ -94,7 +94,7 @@ namespace Decks
         {
             get
             {
-                return _discard.Union(_cardsToDraw).Union(_hand);
+                return _discard.Concat(_cardsToDraw).Concat(_hand);
             }
         }
         #endregion
