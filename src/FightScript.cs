@@ -41,9 +41,11 @@ public class FightScript : MonoBehaviour
     public void ValidateFightDataWithRandomness()
     {
         // Runs with the current data before it is replaced, so this enemy is still built from the
-        // old settings.
+        // old settings. The new data is a fresh asset with the default enemy, as FightData's
+        // OnValidate gives an asset without one.
         ValidateFightData();
-        _data = new FightData();
+        _data = ScriptableObject.CreateInstance<FightData>();
+        _data.EnemyToPlace = ReferenceHolderAsset.Instance.DefaultEnemy;
         _enemy.GetComponent<ModelSelector>().PickRandom(1);
     }
     

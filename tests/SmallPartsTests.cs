@@ -44,5 +44,8 @@ public class SmallPartsTests : GameTest
         GameObject[] models = fight.Enemy.transform.Cast<Transform>().Where(t => t.name.StartsWith("Model")).Select(t => t.gameObject).ToArray();
         Assert.False(models[0].activeSelf);
         Assert.Single(models, m => m.activeSelf);
+
+        fight.ValidateFightData();
+        Assert.Equal(1, fight.Enemy.MaxHealth);
     }
 }
