@@ -23,8 +23,8 @@ public class BossFightController : BasicEnemyController
 
         set
         {
-            // Reaching zero never kills the boss: it advances to the next layer and refills health
-            // from that layer's entry in the data.
+            // Reaching zero advances the boss to the next layer and refills health from that
+            // layer's entry in the data; past the last layer the boss dies.
             if (value <= 0)
             {
                 CurrentLayer++;
@@ -46,7 +46,7 @@ public class BossFightController : BasicEnemyController
                 
                 }
                 else
-                    throw new Exception("Nb of layer unsufisant");
+                    base.CurrentHealth = value;
                     
             }
             else

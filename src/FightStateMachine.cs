@@ -59,18 +59,19 @@ public class FightStateMachine : StateMachine<FightStates, PlayerController>
     }
 
     /// <summary>
-    /// A dead enemy ends the fight won. A dead player fails the level, or passes it at the wall.
+    /// A dead enemy ends the fight won. A dead player fails the level, or passes it at the wall,
+    /// as a dead wall does.
     /// </summary>
     void AfterCard(FightStates next)
     {
-        if (!_fight.Enemy.IsAlive)
+        if (!_fight.Enemy.IsAlive && !_fight.IsBossFight)
         {
             _owner.FightController.Deck.DiscardWholeHand();
             TransitionToState(FightStates.IDLE);
             GameManager.Instance.Score.ScoredMedium();
             _owner.MovementState.TransitionToState(PlayerMovementStates.RUNNING);
         }
-        else if (!_owner.FightController.IsAlive)
+        else if (!_owner.FightController.IsAlive || !_fight.Enemy.IsAlive)
         {
             if (_fight.IsBossFight)
             {

@@ -97,6 +97,18 @@ public class FightTests : GameTest
     }
 
     [Fact]
+    public void BreakingTheLastLayerOfTheWallPassesTheLevel()
+    {
+        Player.Movement.Turn(Platforms.Last());
+        BossFightController wall = Assert.IsType<BossFightController>(RunToNextFight());
+        wall.CurrentLayer = ReferenceHolderAsset.Instance.WallFight.NbOfLayer - 1;
+
+        Play(new Card(CardType.OFFENSE, 20));
+        Assert.False(wall.IsAlive);
+        RunUntil(() => _scene.Message.text == "Level passed", 3);
+    }
+
+    [Fact]
     public void EachBrainChoosesItsCard()
     {
         List<Card> hand = new List<Card> { new Card(CardType.OFFENSE, 4), new Card(CardType.DEFENSE, 9), new Card(CardType.OFFENSE, 6), new Card(CardType.DEFENSE, 6) };
