@@ -41,12 +41,13 @@ public class BasicEnemyController : FightController
     #endregion
 
     /// <summary>
-    /// The marker is instantiated as a copy, so the original empty object also stays in the scene.
+    /// The marker is instantiated as a copy, and the original empty object is destroyed.
     /// </summary>
     internal void SpawnMarker()
     {
         GameObject go = new GameObject("Ennemy marker");
         Transform part = Instantiate<GameObject>(go, transform).transform;
+        Destroy(go);
         part.localPosition = Vector3.zero;
     }
 }

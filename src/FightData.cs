@@ -53,7 +53,7 @@ public class FightData : ScriptableObject
     {
         // Falls back to the default enemy when no prefab is set, so every fight data asset has
         // something to place.
-        if (_enemyToPlace is null)
+        if (_enemyToPlace == null)
             _enemyToPlace = ReferenceHolderAsset.Instance.DefaultEnemy;
     }
 

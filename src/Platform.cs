@@ -183,10 +183,14 @@ public class Platform : MonoBehaviour
 
     /// <summary>
     /// Keeps the collider and the first child's visuals matched to the size with its margin
-    /// whenever inspector values change.
+    /// whenever inspector values change, once the collider is assigned.
     /// </summary>
     private void OnValidate()
     {
+        if (_collider == null)
+        {
+            return;
+        }
         Vector3 colliderSize = _collider.size;
         float _firstLaneOffset = _size.x / 2;
         Vector3 WithMargin = Size;
