@@ -32,8 +32,9 @@ public class CardScriptBase : MonoBehaviour
 
     public void Randomize()
     {
-        // The card is randomized with a fixed 0.75 argument, then the visuals are redrawn.
-        _card.Randomize(.75f);
+        // The card is randomized with the game's attack card probability, then the visuals are
+        // redrawn.
+        _card.Randomize(GameManager.PROBABILITYOFATTACKCARD);
         UpdateVisuals();
     }
 

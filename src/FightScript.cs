@@ -13,7 +13,7 @@ public class FightScript : MonoBehaviour
     [SerializeField] Transform _enemyPos;
 
     [SerializeField]
-    private List<Transform> _lanes = new List<Transform>(3);
+    private List<Transform> _lanes = new List<Transform>(GameManager.NBOFLANES);
 
     public bool IsBossFight => _enemy is BossFightController;
     

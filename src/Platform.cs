@@ -12,7 +12,7 @@ public class Platform : MonoBehaviour
 
 
     Transform _transform;
-    List<Wrapper> _lanes = new List<Wrapper>(3);
+    List<Wrapper> _lanes = new List<Wrapper>(GameManager.NBOFLANES);
     Platform _next;
     [SerializeField,Tooltip("Null if no fights on this platform, i.e. default platform, fight will be ignored")]
     FightScript _fightOnThisPlatform;
@@ -94,7 +94,7 @@ public class Platform : MonoBehaviour
         }
     }
     public List<Ray> Lanes { get => _lanes.Select(w => w.Ray).ToList(); }
-    public float SpaceBeetweenLanes { get => _size.x / 3; }
+    public float SpaceBeetweenLanes { get => _size.x / GameManager.NBOFLANES; }
     public FightScript FightOnThisPlatform { get => _fightOnThisPlatform; set => _fightOnThisPlatform = value; }
     public bool HasFight { get => _fightOnThisPlatform != null; }
     public int NbOfCollectiblesRowPerPlatform { get => _nbOfCollectiblesRowPerPlatform;}
@@ -137,7 +137,7 @@ public class Platform : MonoBehaviour
         _nbOfCollectiblesRowPerPlatform = nbOfCollectiblesRowOverride;
         PickableCardScript cardPrefab = CardList.Instance.PickableCardPrefab(0);
         float dif = _size.z / (nbOfCollectiblesRowOverride + 1);
-        averageNbOfCollectiblesPerRow /= 3f;
+        averageNbOfCollectiblesPerRow /= GameManager.NBOFLANES;
         int lenLanes = _lanes.Count;
         for (int i = 0; i < nbOfCollectiblesRowOverride; i++)
         {

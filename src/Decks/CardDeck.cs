@@ -29,7 +29,7 @@ namespace Decks
                 // below 1.
                 deck.Add(
                     new Card(
-                    Random.Range(0f, 1f) <= 0.75f ? CardType.OFFENSE : CardType.DEFENSE,
+                    Random.Range(0f, 1f) <= GameManager.PROBABILITYOFATTACKCARD ? CardType.OFFENSE : CardType.DEFENSE,
                     Mathf.Max(1, (int)(meanCardValue + LevelManagerNoScene.GetUnormalizedSpread(randomSpread * 2, meanCardValue)))
                     ));
             }
