@@ -88,16 +88,12 @@ public class FightData : ScriptableObject
 
         res.Hp = (int) outcome;
 
-        Decks.CardDeck deck;
         // The name records the inputs and outcome, which makes generated fights easy to tell apart
         // while debugging.
         res.name += $"Xp:{playerProgress}Rnd{randomSpread}Out{outcome}From{maxHp}";
 
         // The deck is scaled with the same outcome value as the health.
-        deck = Decks.CardDeck.GetAdequatRandomDeck(cardCount, randomSpread, outcome);
-
-
-        res.EnemyDeck = deck;
+        res.EnemyDeck = Decks.CardDeck.GetAdequatRandomDeck(cardCount, randomSpread, outcome);
 
 
         // Generated fights always use the default enemy prefab.

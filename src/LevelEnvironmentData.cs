@@ -96,7 +96,7 @@ public class LevelEnvironmentData : ScriptableObject
         InitPlatforms();
         for (int i = 0; i < _minMaxNbOfPlatformOfPlatform.Count; i++)
         {
-            ChangeNbOfPlatform(i, (int)( Mathf.Lerp( (float) _minMaxNbOfPlatformOfPlatform[i].T0, (float) _minMaxNbOfPlatformOfPlatform[i].T1, progress )+0.5f ) );
+            ChangeNbOfPlatform(i, (int)( Mathf.Lerp( _minMaxNbOfPlatformOfPlatform[i].T0, _minMaxNbOfPlatformOfPlatform[i].T1, progress )+0.5f ) );
         }
 
         // One fight for each platform that has a fight, plus the wall; the loop generates one
@@ -212,7 +212,7 @@ public class LevelEnvironmentData : ScriptableObject
         for (int i = 0; i < len - 1; i++)
         {
             Wrapper w = _listToPullFrom[i];
-            float weight = (float)w.Number / (float)_totalNbOfPlatform;
+            float weight = (float)w.Number / _totalNbOfPlatform;
             // Strict bounds mean a roll exactly on a band edge matches no band.
             if (prev < rand && rand < (prev + weight))
             {

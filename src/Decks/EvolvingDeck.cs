@@ -60,7 +60,6 @@ namespace Decks
                     Discard.Add(newCard);
                     AddCardToDico(newCard);
 
-                    _evolvedDeck[c] = -10;
                     // Dropping the key restarts the count for this card at zero.
                     _evolvedDeck.Remove(c);
 
