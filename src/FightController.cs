@@ -134,18 +134,18 @@ public class FightController : MonoBehaviour
         }
     }
 
-    internal void DrawHand(int v, bool instantiate = false)
+    internal void DrawHand(int nbOfCards, bool instantiate = false)
     {
         if (instantiate)
         {
-            for (int i = 0; i < v; i++)
+            for (int i = 0; i < nbOfCards; i++)
             {
                 DrawCardAndInstatiateModel();
             }
         }
         else
         {
-            for (int i = 0; i < v; i++)
+            for (int i = 0; i < nbOfCards; i++)
             {
                 _deck.DrawCardSimple();
             }

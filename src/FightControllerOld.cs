@@ -99,7 +99,7 @@ public class FightControllerOld : MonoBehaviour
     /// With instantiate set, each drawn card also gets a UI model; otherwise cards are only drawn
     /// from the deck.
     /// </summary>
-    internal void DrawHand(int v, bool instantiate = false)
+    internal void DrawHand(int nbOfCards, bool instantiate = false)
     {
         CanvasReferences Ui = null;
 
@@ -109,7 +109,7 @@ public class FightControllerOld : MonoBehaviour
             Ui = GameManager.Instance.Ui;
         }
 
-        for (int i = 0; i < v; i++)
+        for (int i = 0; i < nbOfCards; i++)
         {
             if (instantiate)
             {

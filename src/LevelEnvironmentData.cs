@@ -91,12 +91,12 @@ public class LevelEnvironmentData : ScriptableObject
     /// Each platform count is interpolated between its min and max by progress and then rounded,
     /// e.g. min 2, max 6, progress 0.6 gives 4.4 + 0.5, truncated to 4.
     /// </summary>
-    internal void RandomizeAdequatly(PlayerController p, float playerProgress,float difficultyFactor,float progress, List<Wrapper<int,int>> _minMaxNbOfPlatformOfPlatform)
+    internal void RandomizeAdequatly(PlayerController p, float playerProgress,float difficultyFactor,float progress, List<Wrapper<int,int>> _minMaxNbOfPlatform)
     {
         InitPlatforms();
-        for (int i = 0; i < _minMaxNbOfPlatformOfPlatform.Count; i++)
+        for (int i = 0; i < _minMaxNbOfPlatform.Count; i++)
         {
-            ChangeNbOfPlatform(i, (int)( Mathf.Lerp( _minMaxNbOfPlatformOfPlatform[i].T0, _minMaxNbOfPlatformOfPlatform[i].T1, progress )+0.5f ) );
+            ChangeNbOfPlatform(i, (int)( Mathf.Lerp( _minMaxNbOfPlatform[i].T0, _minMaxNbOfPlatform[i].T1, progress )+0.5f ) );
         }
 
         // One fight for each platform that has a fight, plus the wall; the loop generates one

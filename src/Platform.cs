@@ -141,7 +141,7 @@ public class Platform : MonoBehaviour
         int lenLanes = _lanes.Count;
         for (int i = 0; i < nbOfCollectiblesRowOverride; i++)
         {
-            bool hasSomethingHappened = false;
+            bool rowHasCard = false;
             for (int j = 0; j < lenLanes; j++)
             {
                     List<PickableCardScript> currentLane = _lanes[j].Cards;
@@ -152,8 +152,8 @@ public class Platform : MonoBehaviour
                     g.Randomize();
 
                     currentLane.Add(g);
-                        if (!hasSomethingHappened)
-                            hasSomethingHappened = true;
+                        if (!rowHasCard)
+                            rowHasCard = true;
 
                     // Cards in the same row are linked as siblings both ways; earlier lanes
                     // already hold their entry for row i.
@@ -174,7 +174,7 @@ public class Platform : MonoBehaviour
             }
             // Rows that came out empty are taken off the stored row count, though their null slots
             // remain.
-            if (!hasSomethingHappened)
+            if (!rowHasCard)
             {
                 _nbOfCollectiblesRowPerPlatform -= 1;
             }
@@ -199,15 +199,15 @@ public class Platform : MonoBehaviour
         colliderSize.x = WithMargin.x;
         _collider.size = colliderSize;
 
-        Transform myTransform = transform.GetChild(0);
-        for (int i = 0; i < myTransform.childCount; i++)
+        Transform visuals = transform.GetChild(0);
+        for (int i = 0; i < visuals.childCount; i++)
         {
             if (_collider != null)
             {
-                myTransform.position = transform.position-Vector3.up*WithMargin.y;
-                foreach (Transform size in myTransform)
+                visuals.position = transform.position-Vector3.up*WithMargin.y;
+                foreach (Transform child in visuals)
                 {
-                    size.localScale = WithMargin;
+                    child.localScale = WithMargin;
                 }
             }
         }

@@ -8,8 +8,8 @@ public class UiAnimatedCard : AnimatedCard
     /// <summary>
     /// Sets the anchored position directly.
     /// </summary>
-    public void Align(Vector2 x)
+    public void Align(Vector2 position)
     {
-        _transform.anchoredPosition = x;
+        _transform.anchoredPosition = position;
     }
 }
